@@ -52,8 +52,8 @@ public class BlockMove : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Flips the X force every timeForceX seconds: with forceXSet 5 and timeForceX 2 the push is +5
-	/// for 2 s, then -5 for 2 s, and so on.
+	/// Flips the X force once a cycle of MoveX and MoveXX, each waiting timeForceX: with forceXSet 5
+	/// and timeForceX 2 the push is +5 for 2 s, then -5 for 4 s, +5 for 4 s, and so on.
 	/// </summary>
 	void MoveXX ()
 	{
