@@ -116,7 +116,7 @@ namespace UnityEngine {
 					if (c.gameObject && c.enabled) Call (c, method, null);
 			foreach (Timer t in timers.Where (t => t.at <= Time.time).ToArray ()) {
 				try {
-					if (timers.Remove (t) && t.c.gameObject) t.run ();
+					if (timers.Remove (t)) t.run ();
 				} catch (Exception e) {
 					Debug.Log (e);
 				}
@@ -143,6 +143,7 @@ namespace UnityEngine {
 		internal static void Destroy (GameObject o) {
 			o.bDestroyed = true;
 			objects.Remove (o);
+			timers.RemoveAll (t => t.c.gameObject == o);
 		}
 	}
 
