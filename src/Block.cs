@@ -47,8 +47,8 @@ public class Block : MonoBehaviour {
 	}
 	void Update () {
 		if (bComeback == true) {
-			tf.rotation = Quaternion.Slerp (tf.localRotation, startRot, Time.deltaTime * 5);
-			tf.position = Vector3.Slerp (tf.localPosition, startPos, Time.deltaTime * 3);
+			tf.localRotation = Quaternion.Slerp (tf.localRotation, startRot, Time.deltaTime * 5);
+			tf.localPosition = Vector3.Lerp (tf.localPosition, startPos, Time.deltaTime * 3);
 		}
 		
 		// Below y -60 the block is made kinematic so it stops falling.

@@ -52,13 +52,13 @@ public class BlockMove : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Flips the X force once a cycle of MoveX and MoveXX, each waiting timeForceX: with forceXSet 5
-	/// and timeForceX 2 the push is +5 for 2 s, then -5 for 4 s, +5 for 4 s, and so on.
+	/// Flips the X force every timeForceX seconds: with forceXSet 5 and timeForceX 2 the push is +5
+	/// for 2 s, then -5 for 2 s, and so on.
 	/// </summary>
 	void MoveXX ()
 	{
 		forceX = forceX * -1;
-		Invoke ("MoveX", timeForceX);
+		MoveX ();
 	}
 
 	void MoveY()
@@ -69,7 +69,7 @@ public class BlockMove : MonoBehaviour {
 	void MoveYY ()
 	{
 		forceY = forceY * -1;
-		Invoke ("MoveY", timeForceY);
+		MoveY ();
 	}
 	
 	void TorqueZ()
@@ -84,7 +84,7 @@ public class BlockMove : MonoBehaviour {
 	void TorqueBothZZ ()
 	{
 		torqueZ = torqueZ * -1;
-		Invoke ("TorqueBothZ", timeTorqueZ);
+		TorqueBothZ ();
 	}
 
 	public void GoReTF()

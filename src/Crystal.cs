@@ -95,8 +95,8 @@ public class Crystal : MonoBehaviour {
 		}
 		
 		if (bComeback == true) {
-			tf.rotation = Quaternion.Slerp (tf.localRotation, startRot, Time.deltaTime * 1);
-			tf.position = Vector3.Slerp (tf.localPosition, startPos, Time.deltaTime * 3);
+			tf.localRotation = Quaternion.Slerp (tf.localRotation, startRot, Time.deltaTime * 1);
+			tf.localPosition = Vector3.Lerp (tf.localPosition, startPos, Time.deltaTime * 3);
 		}
 	}
 }

@@ -75,6 +75,7 @@ public class GooglePlayServices : MonoBehaviour {
 	}
 	
 	public void LeaderboardShow () {
+		if (Social.localUser.authenticated == false)
 		((PlayGamesPlatform) Social.Active).ShowLeaderboardUI(leaderboard);
 		// The reported score is ten times Levels.Score, rounded down, so a score of 12.35 reports
 		// 123.
@@ -84,6 +85,7 @@ public class GooglePlayServices : MonoBehaviour {
 				if (success) {
 					((PlayGamesPlatform) Social.Active).ShowLeaderboardUI(leaderboard);
 				} else {
+					((PlayGamesPlatform) Social.Active).ShowLeaderboardUI(leaderboard);
 				}
 			});
 		}

@@ -106,7 +106,7 @@ public class Level : MonoBehaviour {
 			scoreOnLevel = Mathf.Clamp (scoreOnLevel, 0.1f, 10);
 			PlayerPrefs.SetFloat ("scoreOnLevel" + levelNumb, scoreOnLevel);
 		}
-		scoreOnLevel = 10 - (touchMin / 10);
+		scoreOnLevel = Mathf.Clamp (10 - (touchMin / 10), 0.1f, 10);
 		ScorePlus.text = "Complete  +" + scoreOnLevel;
 
 		if (thisLevelComplete == 0) {

@@ -241,6 +241,7 @@ namespace UnityEngine {
 		public static Vector3 operator * (Vector3 a, float f) { return new Vector3 (a.x * f, a.y * f, a.z * f); }
 		public static Vector3 operator / (Vector3 a, float f) { return new Vector3 (a.x / f, a.y / f, a.z / f); }
 
+		public static Vector3 Lerp (Vector3 a, Vector3 b, float t) { return a + (b - a) * Mathf.Clamp (t, 0, 1); }
 		/// <summary>Linear, not spherical.</summary>
 		public static Vector3 Slerp (Vector3 a, Vector3 b, float t) { return a + (b - a) * Mathf.Clamp (t, 0, 1); }
 
@@ -276,7 +277,6 @@ namespace UnityEngine {
 		public Quaternion localRotation = Quaternion.identity;
 
 		public Vector3 position { get { return localPosition; } set { localPosition = value; } }
-		public Quaternion rotation { get { return localRotation; } set { localRotation = value; } }
 
 		public void Translate (Vector3 v) { localPosition += v; }
 	}

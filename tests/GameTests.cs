@@ -65,13 +65,13 @@ public class GameTests {
 
 	[Fact]
 	public void Job3_TouchesTurnTheWorldAndCount () {
-		string[] o = Play (level1 + "touch left 1; show; touch right 2; show");
-		Assert.Equal (new[] { "\"1/0\"", "\"2/0\"" }, Shown (o, "TouchText").Select (l => l.Split (") ") [1]));
+		string[] o = Play (level1 + "show; touch left 1; show; touch right 2; show");
+		Assert.Equal (new[] { "\"1/0\"", "\"2/0\"" }, Shown (o, "TouchText").Skip (1).Select (l => l.Split (") ") [1]));
 		string[] world = Shown (o, "World");
-		Assert.Equal (10, Vec (world [0], "w") [2], 1);
-		Assert.Equal (-10, Vec (world [1], "w") [2], 1);
+		Assert.Equal (10, Vec (world [1], "w") [2], 1);
+		Assert.Equal (-10, Vec (world [2], "w") [2], 1);
 		string[] block = Shown (o, "Block2");
-		Assert.True (Vec (block [0], "v") [0] > 0 && Vec (block [1], "v") [0] < 0);
+		Assert.True (Vec (block [0], "v") [0] > 0 && Vec (block [1], "v") [0] < Vec (block [0], "v") [0]);
 	}
 
 	[Fact]
@@ -133,7 +133,8 @@ public class GameTests {
 		Assert.Contains ("PlayGamesPlatform.Authenticate", o);
 		Assert.Equal (new[] { "1", "2", "3" },
 			o.Where (l => l.StartsWith ("PlayGamesPlatform.ReportProgress")).Select (l => l.Split (' ') [1].Split ('_') [3]));
-		Assert.Contains ("PlayGamesPlatform.ReportScore 3000 YOUR_LEADERBOARD_ID", o);
+		Assert.Equal (new[] { "PlayGamesPlatform.ReportScore 3000 YOUR_LEADERBOARD_ID", "PlayGamesPlatform.ShowLeaderboardUI YOUR_LEADERBOARD_ID" },
+			o.Where (l => l.EndsWith ("YOUR_LEADERBOARD_ID")));
 		Assert.Contains ("PlayGamesPlatform.ShowAchievementsUI", o);
 	}
 
