@@ -23,7 +23,7 @@ public class Analytics : MonoBehaviour {
 
 	public void PlayerCompleteLevel() {
 		// The level number is sent as both the event label and the value.
-		GoogleAnalyticsV3.LogEvent ("Level","Complete", "" + (levelNumb), (long)(0+levelNumb));
+		GoogleAnalyticsV3.LogEvent ("Level","Complete", "" + levelNumb, levelNumb);
 	}
 	public void PlayerOnLevel() {
 		GoogleAnalyticsV3.LogScreen ("Level" + levelNumb);
