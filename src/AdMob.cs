@@ -34,8 +34,7 @@ public class AdMob : MonoBehaviour {
 
 	public void RequestInterstitial()
 	{
-		string one_time_use = "YOUR_AD_UNIT_ID";
-		interstitial = new InterstitialAd(one_time_use);
+		interstitial = new InterstitialAd("YOUR_AD_UNIT_ID");
 		AdRequest request = new AdRequest.Builder().AddTestDevice("YOUR_TEST_DEVICE_ID").Build();
 		interstitial.LoadAd(request);
 	}
