@@ -45,7 +45,7 @@ public class GameTests {
 	const string level1 = "click level 1; wait 1; ";
 
 	[Fact]
-	public void Job1_MenuFlashesPansAndSavesSettings () {
+	public void MenuFlashesPansAndSavesSettings () {
 		string[] o = Play ("show; wait 1; show; click play; wait 1; show; escape; wait 1; click settings; wait 1; show; escape; wait 1; show; click leaderboard; wait 1; show; escape; wait 1; show");
 		string[] flash = Shown (o, "Flash");
 		Assert.EndsWith ("a=1.00", flash [0]);
@@ -56,7 +56,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void Job2_LevelButtonPansAndLoadsItsLevel () {
+	public void LevelButtonPansAndLoadsItsLevel () {
 		string[] o = Play ("click level 2; wait 0.2; show; wait 1");
 		Assert.True (Vec (Shown (o, "Camera") [0], "") [0] > 0);
 		Assert.Contains ("SceneManager.LoadScene 2", o);
@@ -64,7 +64,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void Job3_TouchesTurnTheWorldAndCount () {
+	public void TouchesTurnTheWorldAndCount () {
 		string[] o = Play (level1 + "show; touch left 1; show; touch right 2; show");
 		Assert.Equal (new[] { "\"1/0\"", "\"2/0\"" }, Shown (o, "TouchText").Skip (1).Select (l => l.Split (") ") [1]));
 		string[] world = Shown (o, "World");
@@ -75,7 +75,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void Job4_KnobAndCrystalCompleteTheLevel () {
+	public void KnobAndCrystalCompleteTheLevel () {
 		string[] o = Play (level1 + "touch left 0.1; knob; wait 1; show; crystal; show");
 		Assert.EndsWith ("\"Complete  +9.9\"", Shown (o, "ScorePlus") [0]);
 		Assert.Contains ("touchMin1=1", prefs);
@@ -88,7 +88,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void Job5_FallRestartsAndEverythingGlidesBack () {
+	public void FallRestartsAndEverythingGlidesBack () {
 		string[] o = Play (level1 + "touch left 0.1; fall box; fall player; wait 0.1; show; wait 2.5; show");
 		Assert.EndsWith ("\"0/0\"", Shown (o, "TouchText") [0]);
 		Assert.Equal (1, Count (o, "AudioSource.Play LostAu"));
@@ -100,7 +100,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void Job6_NextLevelThenBackToLevelSelect () {
+	public void NextLevelThenBackToLevelSelect () {
 		string[] o = Play (level1 + "click next; wait 1; escape; wait 0.45; show; wait 1; show");
 		Assert.Contains ("SceneManager.LoadScene 2", o);
 		Assert.Contains ("SceneManager.LoadScene 0", o);
@@ -111,7 +111,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void Job7_AdRequestedThenShownThenPausedForAMinute () {
+	public void AdRequestedThenShownThenPausedForAMinute () {
 		string[] o = Play (level1 + "click restart; wait 3; click restart; wait 10; click restart; wait 60; click restart");
 		Assert.Equal (new[] { "LoadAd", "Show", "LoadAd" },
 			o.Where (l => l.StartsWith ("InterstitialAd.LoadAd") || l.StartsWith ("InterstitialAd.Show")).Select (l => l.Split (' ') [0].Split ('.') [1]));
@@ -119,7 +119,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void Job8_OneAnalyticsObjectLogsEveryLevel () {
+	public void OneAnalyticsObjectLogsEveryLevel () {
 		string[] o = Play (level1 + "knob; escape; wait 1; click level 2; wait 1");
 		Assert.Contains ("GoogleAnalyticsV3.LogScreen Level1", o);
 		Assert.Contains ("GoogleAnalyticsV3.LogEvent Level Complete 1 1", o);
@@ -128,7 +128,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void Job9_SignInUnlocksByTotalAndLeaderboardGetsTenTimesIt () {
+	public void SignInUnlocksByTotalAndLeaderboardGetsTenTimesIt () {
 		string[] o = Play ("wait 0.1; click leaderboard; click achievements", "scoreOnLevel1=150\nscoreOnLevel2=150.07\n");
 		Assert.Contains ("PlayGamesPlatform.Authenticate", o);
 		Assert.Equal (new[] { "1", "2", "3" },
